@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class BGMovement : MonoBehaviour
+{
+    /// <summary>
+    /// Only an empty Main, so attaching this adds no behaviour.
+    /// </summary>
+    public virtual void Main()
+    {
+    }
+}

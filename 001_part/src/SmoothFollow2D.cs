@@ -1,0 +1,55 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SmoothFollow2D : MonoBehaviour
+{
+
+    private int smoothTime = 30;
+    private Transform thisTransform;
+    private Vector2 velocity;
+
+    public float speed;
+
+    public Transform target;
+    public int dist;
+    public float timeInterval = 10f;
+    public float nextTime = 1f;
+    public float timeForSpeedIncrease = 5f;
+
+    public virtual void Start()
+    {
+        thisTransform = ((Component) this).transform;
+    }
+
+    public virtual void StartZooming()
+    {
+        print((object) "Zooming");
+        StartCoroutine("Zoom");
+    }
+
+    public virtual int Zoom()
+    {
+        while (true)
+        {
+            // MoveTowards lands exactly on its target, so this equality is reached once the zoom
+            // finishes, and the level then reloads.
+            if (((Component) thisTransform).camera.fieldOfView == 0)
+            {
+                Application.LoadLevel(Application.loadedLevel);
+                break;
+            }
+
+            print((object) ((Component) thisTransform).camera.fieldOfView);
+            ((Component) thisTransform).camera.fieldOfView =
+                Mathf.MoveTowards(((Component) thisTransform).camera.fieldOfView, (float) 0,
+                    Time.deltaTime*15f);
+            break;
+        }
+
+        return 0;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,172 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Spawns pattern prefabs in order, easy, then moderate, then difficult, then picks at random from
+/// all of them.
+/// </summary>
+public class GeneratePatterns : MonoBehaviour
+{
+    /// <summary>
+    /// Collection of GameObject IDs
+    /// </summary>
+    private ArrayList EasyPatternsList;
+
+    #region Member Variables
+    /// <summary>
+    /// All easy game object IDs to be attached from Editor
+    /// </summary>
+    public GameObject[] EasyPatternNumbers;
+
+    /// <summary>
+    /// All difficult game object IDs to be attached from Editor
+    /// </summary>
+    public GameObject[] DifficultPatternNumbers;
+
+    /// <summary>
+    /// All moderate game object IDs to be attached from Editor
+    /// </summary>
+    public GameObject[] ModeratePatternNumbers;
+
+    /// <summary>
+    /// Generated array object ID
+    /// </summary>
+    public GameObject[] currentPatterns;
+
+    /// <summary>
+    /// Collection of all patterns
+    /// </summary>
+    public GameObject[] allPatterns;
+
+    private int i = 0;
+
+    /// <summary>
+    /// last pattern, to track the distance of the last GO from Camera
+    /// </summary>
+    private GameObject lastPattern;
+
+    /// <summary>
+    /// Position refernecr for tempory storage of patterns
+    /// </summary>
+    private Vector3 tempPos = Vector3.zero;
+
+    #endregion
+
+    #region Unity Methods
+    // Use this for initialization
+    void Start()
+    {
+        i = 0;
+        // Cloning makes a new array, so the Equals checks in PickaSetOfPattern compare references
+        // and match none of the source arrays.
+        currentPatterns = EasyPatternNumbers.Clone() as GameObject[];
+
+        allPatterns = new GameObject[EasyPatternNumbers.Length +
+                                    ModeratePatternNumbers.Length +
+                                    DifficultPatternNumbers.Length];
+
+        EasyPatternNumbers.CopyTo(allPatterns, 0);
+        ModeratePatternNumbers.CopyTo(allPatterns, EasyPatternNumbers.Length);
+        DifficultPatternNumbers.CopyTo(allPatterns, EasyPatternNumbers.Length + ModeratePatternNumbers.Length);
+
+        Generate();
+    }
+
+    void FixedUpdate()
+    {
+        if (ControlPlayer.gameOver || HelpTutorial.isShowingHelp)
+        {
+            return;
+        }
+
+        if (lastPattern)
+        {
+            // A new pattern spawns once the last one is within 5 units of this spawner on x.
+            if ((lastPattern.transform.position.x - transform.position.x) < 5)
+            {
+                Generate();
+            }
+        }
+
+    }
+    #endregion
+
+    #region Private Methods
+    private GameObject[] PickaSetOfPattern()
+    {
+
+        if (currentPatterns.Equals(EasyPatternNumbers))
+        {
+            currentPatterns = ModeratePatternNumbers.Clone() as GameObject[];
+        }
+        else if (currentPatterns.Equals(ModeratePatternNumbers))
+        {
+            currentPatterns = DifficultPatternNumbers.Clone() as GameObject[];
+        }
+        else if (currentPatterns.Equals(DifficultPatternNumbers))
+        {
+            currentPatterns = allPatterns;
+        }
+        else
+        {
+            currentPatterns = allPatterns;
+        }
+
+        return currentPatterns;
+    }
+
+    private GameObject PickaPattern(int i)
+    {
+        return currentPatterns[i];
+    }
+
+    private void Generate()
+    {
+        if (HelpTutorial.isShowingHelp)
+        {
+            return;
+        }
+
+        GameObject generateClone = null;
+
+        if (!currentPatterns.Equals(allPatterns))
+        {
+            // i is only reset by Start, so after switching sets the index continues from the old
+            // set's length.
+            if (i == currentPatterns.Length)
+            {
+                currentPatterns = PickaSetOfPattern();
+            }
+        }
+        else
+        {
+            // In random mode i is redrawn from the full range on every spawn.
+            i = Random.Range(0, allPatterns.Length);
+        }
+
+        generateClone = PickaPattern(i);
+
+        if (!currentPatterns.Equals(allPatterns))
+        {
+            i++;
+        }
+
+        Clone(generateClone);
+    }
+
+    private void Clone(GameObject generateClone)
+    {
+        if (generateClone)
+        {
+            tempPos = Vector3.zero;
+            tempPos = generateClone.transform.position;
+
+            lastPattern = Instantiate(generateClone, tempPos, Quaternion.identity) as GameObject;
+            // Removes the last seven characters Unity appends to clone names, so name checks such
+            // as Contains("Coin") see the prefab name.
+            lastPattern.name = lastPattern.name.Substring(0, lastPattern.name.Length - 7);
+        }
+    }
+    #endregion
+}
