@@ -58,9 +58,8 @@ public class GeneratePatterns : MonoBehaviour
     void Start()
     {
         i = 0;
-        // Cloning makes a new array, so the Equals checks in PickaSetOfPattern compare references
-        // and match none of the source arrays.
-        currentPatterns = EasyPatternNumbers.Clone() as GameObject[];
+        // The set arrays themselves, so the Equals checks in PickaSetOfPattern can match them.
+        currentPatterns = EasyPatternNumbers;
 
         allPatterns = new GameObject[EasyPatternNumbers.Length +
                                     ModeratePatternNumbers.Length +
@@ -98,11 +97,11 @@ public class GeneratePatterns : MonoBehaviour
 
         if (currentPatterns.Equals(EasyPatternNumbers))
         {
-            currentPatterns = ModeratePatternNumbers.Clone() as GameObject[];
+            currentPatterns = ModeratePatternNumbers;
         }
         else if (currentPatterns.Equals(ModeratePatternNumbers))
         {
-            currentPatterns = DifficultPatternNumbers.Clone() as GameObject[];
+            currentPatterns = DifficultPatternNumbers;
         }
         else if (currentPatterns.Equals(DifficultPatternNumbers))
         {
@@ -132,11 +131,11 @@ public class GeneratePatterns : MonoBehaviour
 
         if (!currentPatterns.Equals(allPatterns))
         {
-            // i is only reset by Start, so after switching sets the index continues from the old
-            // set's length.
+            // Each new set is walked from its first pattern.
             if (i == currentPatterns.Length)
             {
                 currentPatterns = PickaSetOfPattern();
+                i = 0;
             }
         }
         else

@@ -75,7 +75,7 @@ public class ScoreKeeper : PlayerPrefsStore
 
         // Pattern speed and background speed both start from the same inspector value.
         PatternGroup.smoothTime = initialSpeedForPattern;
-        BGMove.bgMoveSpeed = initialSpeedForPattern;
+        BGMovement.bgMoveSpeed = initialSpeedForPattern;
     }
 
     // Use this for initialization
@@ -122,7 +122,7 @@ public class ScoreKeeper : PlayerPrefsStore
         highestScoreForBirdsKilled = PlayerPrefs.GetInt("BirdsKilled");
 
         //Start Calculations
-        StartCoroutine(IncreaseScore());
+        StartCoroutine("IncreaseScore");
 
 
 		StartCoroutine(FadeObject(levelUp,0.0f,10.0f));
@@ -147,12 +147,16 @@ public class ScoreKeeper : PlayerPrefsStore
             if (PatternGroup.smoothTime < initialSpeedForPattern)
             {
                 PatternGroup.smoothTime = initialSpeedForPattern;
-                BGMove.bgMoveSpeed = 10.75f;
+                BGMovement.bgMoveSpeed = 10.75f;
             }
 
-            // The coroutine was started by reference rather than by name, so stopping by name may
-            // not halt it; the loop condition on ControlPlayer.gameOver is what ends it.
+            // Started by name, so stopping by name halts it.
             StopCoroutine("IncreaseScore");
+        }
+        else
+        {
+            // Play resumes after a continue, so distance counts again.
+            StartCoroutine("IncreaseScore");
         }
     }
     #endregion
@@ -183,7 +187,7 @@ public class ScoreKeeper : PlayerPrefsStore
                 PatternGroup.smoothTime += speedIncreaseFactor;
                 // Background speed rises by the same step scaled down, e.g. 0.5 / 10 = 0.05 per
                 // increase.
-                BGMove.bgMoveSpeed += speedIncreaseFactor / initialSpeedForPattern;
+                BGMovement.bgMoveSpeed += speedIncreaseFactor / initialSpeedForPattern;
                 PatternGroup.smoothTime = Mathf.Clamp(PatternGroup.smoothTime, minSpeedForPattern, maxSpeedForPattern);
             }
 
