@@ -90,7 +90,6 @@ public static class Program
         control.ouchToBeGenerated = Prefab("Ouch");
         control.FeatherParticles = Prefab("Feathers");
         Serialized(control, "explosion", Prefab("Explosion"));
-        control.GUIObject = gui;
         control.powerIcons = new[] { Icon("BulletsIcon"), Icon("LifeIcon"), Icon("MagnetIcon"), Icon("ShieldIcon") };
 
         var score = new GameObject("Score");
@@ -100,7 +99,6 @@ public static class Program
         var levelUp = new GameObject("LevelUp");
         Serialized(scoreKeeper, "levelUp", levelUp.AddComponent<PackedSprite>());
         levelUp.SetActive(false);
-        Serialized(control, "scoreKeeper", score);
 
         var spawner = new GameObject("Spawner").AddComponent<GeneratePatterns>();
         spawner.transform.position = new Vector3(5, 0, 40);

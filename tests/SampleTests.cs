@@ -157,7 +157,7 @@ public class SampleTests : LevelTest
         Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
         var lines = output.ToString().Split('\n');
         Assert.Contains("Zooming", lines);
-        Assert.Equal(1, Array.FindAll(lines, l => l.StartsWith("Lines:")).Length);
+        Assert.Single(Array.FindAll(lines, l => l.StartsWith("Lines:")));
         Assert.Equal(3, Array.FindAll(lines, l => l.StartsWith("0 of 20m") || l.StartsWith("1 of 20m")).Length);
     }
 }
