@@ -37,13 +37,19 @@ public static class Program
             Engine.Axes["Vertical"] = vertical;
             Engine.Buttons.Clear();
             if (words.Length == 4) Engine.Buttons.Add(words[3]);
-            for (int frame = (int)Math.Round(seconds / 0.02f); frame > 0; frame--) Engine.Step(0.02f);
+            Frames(seconds);
             Engine.Buttons.Clear();
         }
         else if (words.Length == 2 && Engine.Find(words[0]) is GameObject target)
             target.SendMessage(words[1]);
         else
             Console.WriteLine(Usage);
+    }
+
+    /// <summary>Plays that many seconds in frames of 0.02 s.</summary>
+    public static void Frames(float seconds)
+    {
+        for (int frame = (int)Math.Round(seconds / 0.02f); frame > 0; frame--) Engine.Step(0.02f);
     }
 
     static bool Number(string word, ref float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);

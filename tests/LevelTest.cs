@@ -34,10 +34,7 @@ public abstract class LevelTest : IDisposable
         Engine.Step(0.02f);
     }
 
-    protected static void Play(float seconds)
-    {
-        for (int frame = (int)Math.Round(seconds / 0.02f); frame > 0; frame--) Engine.Step(0.02f);
-    }
+    protected static void Play(float seconds) => Program.Frames(seconds);
 
     /// <summary>Puts the player on the first active object of that name that still has a collider, for one frame.</summary>
     protected static GameObject Touch(string name)
