@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -66,7 +67,7 @@ public class PlayerTests : LevelTest
     }
 
     [Fact]
-    public void MysteryBoxGivesOneReward()
+    public void MysteryBoxGivesOneRewardWithAnIconThatFadesAway()
     {
         Level();
         var gui = Gui;
@@ -74,6 +75,10 @@ public class PlayerTests : LevelTest
         Assert.Equal(1 + 1, gui.No_Of_Bullets / 10 + gui.No_Of_Lives + gui.No_Of_Magnets + gui.No_Of_Shields);
         Assert.Equal($"Bullets {gui.No_Of_Bullets} Lives {gui.No_Of_Lives} Magnets {gui.No_Of_Magnets} Shields {gui.No_Of_Shields}",
             gui.numbersText.text);
+
+        var icon = new[] { "BulletsIcon", "LifeIcon", "MagnetIcon", "ShieldIcon" }.Select(n => Engine.Find(n + "(Clone)")).Single(o => o != null);
+        Play(5);
+        Assert.False(icon);
     }
 
     [Fact]

@@ -17,7 +17,7 @@ public class SampleTests : LevelTest
     }
 
     [Fact]
-    public void BackgroundScrollsByAHundredthAFrame()
+    public void BackgroundScrollsAtItsSpeed()
     {
         Level();
         Engine.Step(0.02f);
@@ -42,10 +42,9 @@ public class SampleTests : LevelTest
         Assert.Equal(3f, camera.GetComponent<Camera>().orthographicSize);
         camera.SendMessage("StartZooming");
         Assert.Equal(60 - 0.02f * 15, camera.GetComponent<Camera>().fieldOfView, 4);
-
-        camera.GetComponent<Camera>().fieldOfView = 0;
-        camera.SendMessage("StartZooming");
-        Engine.Step(0.02f);
+        Play(3.9f);
+        Assert.True(camera);
+        Play(0.2f);
         Assert.False(camera);
         Assert.Equal(60f, Engine.Find("Camera").GetComponent<Camera>().fieldOfView);
     }
@@ -126,7 +125,7 @@ public class SampleTests : LevelTest
     }
 
     [Fact]
-    public void ScreenshotIsWrittenWhileJumpIsHeld()
+    public void ScreenshotIsWrittenWhenJumpIsPressed()
     {
         string folder = Directory.CreateTempSubdirectory().FullName, previous = Environment.CurrentDirectory;
         Environment.CurrentDirectory = folder;

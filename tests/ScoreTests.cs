@@ -27,6 +27,10 @@ public class ScoreTests : LevelTest
         Assert.Equal(20, PlayerPrefs.GetInt("highestDistanceCovered"));
         Engine.Step(0.02f);
         Assert.Equal("20 of 70m (Best: 20)", Engine.Find("Score").GetComponent<TextMesh>().text);
+        var levelUp = Engine.Find("LevelUp");
+        Assert.Equal(1f, levelUp.GetComponent<PackedSprite>().color.a);
+        Play(6);
+        Assert.False(levelUp.activeSelf);
 
         ScoreKeeper.distanceCovered = 33;
         Keeper.SendMessage("OnApplicationPause", true);

@@ -9,9 +9,8 @@ public class Animated_uvs : MonoBehaviour
 
     public virtual void Update()
     {
-        // The offset advances per frame rather than per second, so scroll speed follows frame
-        // rate.
-        offset += 0.01f;
+        // The offset advances by scrollSpeed per second, whatever the frame rate.
+        offset += scrollSpeed * Time.deltaTime;
         ((Component) this).renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, offset));
     }
 

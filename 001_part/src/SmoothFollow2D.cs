@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 [System.Serializable]
 public class SmoothFollow2D : MonoBehaviour
@@ -27,7 +28,7 @@ public class SmoothFollow2D : MonoBehaviour
         StartCoroutine("Zoom");
     }
 
-    public virtual int Zoom()
+    public virtual IEnumerator Zoom()
     {
         while (true)
         {
@@ -43,10 +44,8 @@ public class SmoothFollow2D : MonoBehaviour
             ((Component) thisTransform).camera.fieldOfView =
                 Mathf.MoveTowards(((Component) thisTransform).camera.fieldOfView, (float) 0,
                     Time.deltaTime*15f);
-            break;
+            yield return null;
         }
-
-        return 0;
     }
 
     public virtual void Main()

@@ -60,7 +60,9 @@ public class Constraints : MonoBehaviour
     /// <returns></returns>
     IEnumerator WaitForBubblesToDisappear()
     {
+        // Each start destroys the bubbles it was started for, not ones made after it.
+        GameObject bubblesToDestroy = bubblesGenerated;
         yield return new WaitForSeconds(1.0f);
-        Destroy(bubblesGenerated);
+        Destroy(bubblesToDestroy);
     }
 }

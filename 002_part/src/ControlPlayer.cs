@@ -381,8 +381,8 @@ public class ControlPlayer : MonoBehaviour
     IEnumerator FadeIcon(PackedSprite icon)
     {
         Color col = new Color(1, 1, 1, 1);
-        // Exact comparison with 0; the icon is destroyed only once alpha reaches exactly zero.
-        while (icon.color.a != 0f)
+        // Lerp only nears zero, so the icon is destroyed once alpha is below a hundredth.
+        while (icon.color.a > 0.01f)
         {
             col = Color.Lerp(col, new Color(1, 1, 1, 0), Time.deltaTime);
             icon.SetColor(col);

@@ -119,7 +119,7 @@ public class Multiplatform : MonoBehaviour
 		
 		ratio = width / height;
 		
-	    if (Mathf.Approximately(ratio, 1.7f)) 
+	    if (Mathf.Approximately(round(ratio, 2), 1.77f)) 
 	    {
 	   		aspect = 1.77f;
 			return aspect;

@@ -95,8 +95,8 @@ public class ScoreKeeper : PlayerPrefsStore
             if (InitializeScript.isUserAuthenticated)
             {
                 id = "LEADERBOARD_ID_BIRDS_KILLED";
-               // The callback runs later, so the read of BirdsKilled just below can still see no
-               // key and yield 0 on this launch.
+               // The callback may run after the read of BirdsKilled just below, so it sets the
+               // record itself too.
                Social.LoadScores(id, delegate(IScore[] scores) {
                     if (scores.Length > 0)
                     {
@@ -110,6 +110,7 @@ public class ScoreKeeper : PlayerPrefsStore
                         }
 
                         PlayerPrefs.SetInt("BirdsKilled", killScore);
+                        highestScoreForBirdsKilled = killScore;
                     }
                     else
                     { 
@@ -247,7 +248,7 @@ public class ScoreKeeper : PlayerPrefsStore
             level++;
 
 			levelUp.gameObject.active = true;
-			StartCoroutine(FadeObject(levelUp,10.0f,0.3f));
+			StartCoroutine(FadeObject(levelUp,1.0f,0.3f));
 
             //Proceed to Next target
             UpdateTargetDistance();
@@ -319,12 +320,11 @@ public class ScoreKeeper : PlayerPrefsStore
     IEnumerator FadeObject(PackedSprite obj,float alpha,float speed)
     {
 		Color col = new Color(1, 1, 1, 1);
-        // Exact float comparison; the loop ends only when the sprite alpha reaches the requested
-        // value exactly.
-        while (obj.color.a != alpha)
+        // Lerp only nears its target, so the loop ends once the alpha is within a hundredth of it.
+        while (Mathf.Abs(obj.color.a - alpha) > 0.01f)
         {
-            // Always fades from opaque toward transparent whatever alpha is passed.
-            col = Color.Lerp(col, new Color(1, 1, 1, 0), Time.deltaTime * speed);
+            // Fades from opaque toward the requested alpha.
+            col = Color.Lerp(col, new Color(1, 1, 1, alpha), Time.deltaTime * speed);
             obj.SetColor( col );
             yield return 0;
         }

@@ -10,8 +10,8 @@ public class TakeScreenshot : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetButton stays true while the button is held, so a shot is taken every frame.
-		if (Input.GetButton("Jump"))
+		// GetButtonDown is true only on the frame the button is pressed, so a shot is taken once per press.
+		if (Input.GetButtonDown("Jump"))
         {
             // A supersize of 2 doubles the resolution; shots within the same second share a name.
             Application.CaptureScreenshot("Screenshot" + DateTime.Now.ToLongTimeString() + ".png", 2);

@@ -20,7 +20,7 @@ namespace UnityEngine
     {
         public static int touchCount => Engine.TouchCount;
         public static float GetAxis(string axisName) => Engine.Axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static bool GetButton(string buttonName) => Engine.Buttons.Contains(buttonName);
+        public static bool GetButtonDown(string buttonName) => Engine.Buttons.Contains(buttonName) && !Engine.heldBefore.Contains(buttonName);
     }
 
     public static class Screen
