@@ -11,7 +11,7 @@ public class Animated_uvs : MonoBehaviour
     {
         // The offset advances by scrollSpeed per second, whatever the frame rate.
         offset += scrollSpeed * Time.deltaTime;
-        ((Component) this).renderer.material.SetTextureOffset("_MainTex", new Vector2((float) 0, offset));
+        renderer.material.SetTextureOffset("_MainTex", new Vector2(0, offset));
     }
 
     public virtual void Main()

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -16,13 +15,13 @@ public class FramesPerSecond : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        if (!(bool) ((Object) ((Component) this).guiText))
+        if (!guiText)
         {
-            print((object) "FramesPerSecond needs a GUIText component!");
-            ((Behaviour) this).enabled = false;
+            print("FramesPerSecond needs a GUIText component!");
+            enabled = false;
         }
         else
-            timeleft = this.updateInterval;
+            timeleft = updateInterval;
     }
 
     public virtual void Update()
@@ -31,13 +30,12 @@ public class FramesPerSecond : MonoBehaviour
         // Each frame adds its instantaneous rate. For example, 30 frames at deltaTime 1/60 and
         // timeScale 1 sum to 1800, and 1800/30 shows 60.00.
         accum += Time.timeScale/Time.deltaTime;
-        ++(this.frames);
-        if ((double) timeleft > 0.0)
+        ++frames;
+        if (timeleft > 0)
             return;
-        ((Component) this).guiText.text =
-            RuntimeServices.op_Addition(string.Empty, (accum/this.frames).ToString("f2"));
+        guiText.text = (accum/frames).ToString("f2");
         // Resetting all three starts a fresh averaging window of updateInterval seconds.
-        timeleft = this.updateInterval;
+        timeleft = updateInterval;
         accum = 0.0f;
         frames = 0;
     }

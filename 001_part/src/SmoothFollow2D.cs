@@ -19,12 +19,12 @@ public class SmoothFollow2D : MonoBehaviour
 
     public virtual void Start()
     {
-        thisTransform = ((Component) this).transform;
+        thisTransform = transform;
     }
 
     public virtual void StartZooming()
     {
-        print((object) "Zooming");
+        print("Zooming");
         StartCoroutine("Zoom");
     }
 
@@ -34,15 +34,15 @@ public class SmoothFollow2D : MonoBehaviour
         {
             // MoveTowards lands exactly on its target, so this equality is reached once the zoom
             // finishes, and the level then reloads.
-            if (((Component) thisTransform).camera.fieldOfView == 0)
+            if (thisTransform.camera.fieldOfView == 0)
             {
                 Application.LoadLevel(Application.loadedLevel);
                 break;
             }
 
-            print((object) ((Component) thisTransform).camera.fieldOfView);
-            ((Component) thisTransform).camera.fieldOfView =
-                Mathf.MoveTowards(((Component) thisTransform).camera.fieldOfView, (float) 0,
+            print(thisTransform.camera.fieldOfView);
+            thisTransform.camera.fieldOfView =
+                Mathf.MoveTowards(thisTransform.camera.fieldOfView, 0,
                     Time.deltaTime*15f);
             yield return null;
         }
