@@ -291,7 +291,7 @@ public class ControlPlayer : MonoBehaviour
                         Destroy(trig.collider);
                     }
 
-                    Vector3 temp = trig.transform.position;
+                    Vector3 birdPosition = trig.transform.position;
 
                     GameObject createdObj = null;
                     if (createdObj == null)
@@ -317,7 +317,7 @@ public class ControlPlayer : MonoBehaviour
                         Achievements.ReportAchievement("udaaku.achievement.kill100birds","ACHIEVEMENT_ID_KILL100BIRDS",(birdsKilled / 100 * 100));
 						
 						//Kill it
-						createdObj = (GameObject)Instantiate(FeatherParticles, temp, Quaternion.identity);
+						createdObj = (GameObject)Instantiate(FeatherParticles, birdPosition, Quaternion.identity);
 					}
 					
 					Destroy(trig.transform.parent.gameObject);
@@ -341,13 +341,13 @@ public class ControlPlayer : MonoBehaviour
 
         Camera.main.transform.position = restoreCamPos;
 
-        Vector3 temp = Vector3.zero;
+        Vector3 explosionPosition = Vector3.zero;
         if (obj != null)
         {
-            temp = obj.transform.position;
+            explosionPosition = obj.transform.position;
         }
 
-        Instantiate(explosion, temp, Quaternion.identity);
+        Instantiate(explosion, explosionPosition, Quaternion.identity);
 
         // With lives left the continue window is offered; otherwise the lost screen shows and the
         // player drops under gravity.

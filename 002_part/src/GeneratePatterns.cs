@@ -39,17 +39,12 @@ public class GeneratePatterns : MonoBehaviour
     /// </summary>
     public GameObject[] allPatterns;
 
-    private int i = 0;
+    private int patternIndex = 0;
 
     /// <summary>
     /// last pattern, to track the distance of the last GO from Camera
     /// </summary>
     private GameObject lastPattern;
-
-    /// <summary>
-    /// Position refernecr for tempory storage of patterns
-    /// </summary>
-    private Vector3 tempPos = Vector3.zero;
 
     #endregion
 
@@ -57,7 +52,7 @@ public class GeneratePatterns : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        i = 0;
+        patternIndex = 0;
         // The set arrays themselves, so the Equals checks in PickaSetOfPattern can match them.
         currentPatterns = EasyPatternNumbers;
 
@@ -115,9 +110,9 @@ public class GeneratePatterns : MonoBehaviour
         return currentPatterns;
     }
 
-    private GameObject PickaPattern(int i)
+    private GameObject PickaPattern(int index)
     {
-        return currentPatterns[i];
+        return currentPatterns[index];
     }
 
     private void Generate()
@@ -132,23 +127,23 @@ public class GeneratePatterns : MonoBehaviour
         if (!currentPatterns.Equals(allPatterns))
         {
             // Each new set is walked from its first pattern.
-            if (i == currentPatterns.Length)
+            if (patternIndex == currentPatterns.Length)
             {
                 currentPatterns = PickaSetOfPattern();
-                i = 0;
+                patternIndex = 0;
             }
         }
         else
         {
-            // In random mode i is redrawn from the full range on every spawn.
-            i = Random.Range(0, allPatterns.Length);
+            // In random mode patternIndex is redrawn from the full range on every spawn.
+            patternIndex = Random.Range(0, allPatterns.Length);
         }
 
-        generateClone = PickaPattern(i);
+        generateClone = PickaPattern(patternIndex);
 
         if (!currentPatterns.Equals(allPatterns))
         {
-            i++;
+            patternIndex++;
         }
 
         Clone(generateClone);
@@ -158,10 +153,7 @@ public class GeneratePatterns : MonoBehaviour
     {
         if (generateClone)
         {
-            tempPos = Vector3.zero;
-            tempPos = generateClone.transform.position;
-
-            lastPattern = Instantiate(generateClone, tempPos, Quaternion.identity) as GameObject;
+            lastPattern = Instantiate(generateClone, generateClone.transform.position, Quaternion.identity) as GameObject;
             // Removes the last seven characters Unity appends to clone names, so name checks such
             // as Contains("Coin") see the prefab name.
             lastPattern.name = lastPattern.name.Substring(0, lastPattern.name.Length - 7);

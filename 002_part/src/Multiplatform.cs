@@ -53,17 +53,17 @@ public class Multiplatform : MonoBehaviour
 
     public Vector3 GetPos(AspectRatios curRatio)
     {
-        Vector3 viewportPos = Vector3.zero;
+        Vector3 position = Vector3.zero;
         // There is no break, so the last matching entry wins; with no match the result is
         // Vector3.zero.
         for (int idx = 0; idx < resolutions.Length; idx++)
         {
             if ((int)resolutions[idx].aspectRatio == (int)curRatio)
             {
-                viewportPos = resolutions[idx].position;
+                position = resolutions[idx].position;
             }
         }
-        return viewportPos;
+        return position;
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ public class UniversalSettings : MonoBehaviour {
 		
 		// Every branch below sets the same size of 3, so the result never depends on the ratio or
 		// the dpi.
-		ratio = (float)(Screen.width) / Screen.height;
+		ratio = (float)Screen.width / Screen.height;
         if ((Mathf.Approximately(ratio, 1.7f) || Mathf.Approximately(ratio, 1.5f)) || (Mathf.Approximately(ratio, 1.6f))) 
         {
    			cam.orthographicSize = 3 * 1f;
